@@ -121,6 +121,7 @@ public class GameManager : MonoBehaviour
 		{
 				// called when user presses Buy More while the timer is running - he looses if he returns from the shop
 				timerSuspended = true;
+				fromPreplay = false;
 				ShowShop ();
 		}
 
@@ -234,6 +235,7 @@ public class GameManager : MonoBehaviour
 				if (Statics.hasFB ()) {
 						// if app has permission to access Facebook let's take his name when starting game
 						Statics.FBWaitForAnswer = true;
+						Facebook.instance.loginWithReadPermissions (Statics.FBReadPerms);
 				}		
 		}
 
@@ -478,6 +480,7 @@ public class GameManager : MonoBehaviour
 				if (!Statics.FBReadOK) {
 						// Can't post because we don't have access to read user's data yet, ask for permission
 						Statics.FBWaitForAnswer = true;
+						Facebook.instance.loginWithReadPermissions (Statics.FBReadPerms);
 						timeOut = 0f;
 						while (Statics.FBWaitForAnswer) {
 								yield return new WaitForEndOfFrame ();
@@ -493,20 +496,21 @@ public class GameManager : MonoBehaviour
 				}	
 				if (!Statics.FBWriteOK) {
 						Statics.FBWaitForAnswer = true;
+						Facebook.instance.reauthorizeWithPublishPermissions (Statics.FBWritePerms);
 						timeOut = 0f;
 						while (Statics.FBWaitForAnswer) {
 								yield return new WaitForEndOfFrame ();
 						}  
 						if (!Statics.FBWriteOK) {
 								EtceteraAndroid.showAlert ("Facebook Error", "Brag request failed. Cannot get publishing permission. Retry. " + Statics.FBLastAnswer, "OK");
-						} else {
-								// The post reads the score and gem text straight from the
-								// LevelManager display labels.
-								Facebook.instance.postMessageWithLink ("Am I good or what? Just made " + LevelManager.Instance.coinsDisplay.text + " points and " + LevelManager.Instance.gemsDisplay.text + " gems playing this :)",
-								"https://itunes.apple.com/us/app/police-car-chase-prison-escape/id613853985?ls=1&mt=8",
-								"A Police Car Chase Prison Escape Free 3D Game", BragPostAction);
+								yield break;
 						}
 				}
+				// The post reads the score and gem text straight from the
+				// LevelManager display labels.
+				Facebook.instance.postMessageWithLink ("Am I good or what? Just made " + LevelManager.Instance.coinsDisplay.text + " points and " + LevelManager.Instance.gemsDisplay.text + " gems playing this :)",
+				"https://itunes.apple.com/us/app/police-car-chase-prison-escape/id613853985?ls=1&mt=8",
+				"A Police Car Chase Prison Escape Free 3D Game", BragPostAction);
 		}
 
 		private void BragPostAction (String s, object o)

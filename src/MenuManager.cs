@@ -62,6 +62,7 @@ public class MenuManager : MonoBehaviour
 		float timeOut = 0f;
 		if(!Statics.FBReadOK){
 			Statics.FBWaitForAnswer = true;
+			Facebook.instance.loginWithReadPermissions(Statics.FBReadPerms);
 			timeOut = 0f;
 			while (Statics.FBWaitForAnswer) {
 				yield return new WaitForEndOfFrame ();
@@ -75,19 +76,20 @@ public class MenuManager : MonoBehaviour
 		}
 		if(!Statics.FBWriteOK){
 			Statics.FBWaitForAnswer = true;
+			Facebook.instance.reauthorizeWithPublishPermissions(Statics.FBWritePerms);
 			timeOut = 0f;
 			while (Statics.FBWaitForAnswer) {
 				yield return new WaitForEndOfFrame ();
 			}
 			if(!Statics.FBWriteOK){
 				EtceteraAndroid.showAlert ("Facebook Error", "Post request failed. Cannot get publishing permission. Retry. " + Statics.FBLastAnswer, "OK");
-			}else{
-				Facebook.instance.postMessageWithLink("Hello again, I wanted to share with you this amazingly addictive game that I am playing right now. Check it out and let me know what do you think about it? I bet I can drive for longer than you can!!! I challenge you :)", 
-				                                      "https://itunes.apple.com/us/app/police-car-chase-prison-escape/id613853985?ls=1&mt=8", 
-				                                      "A Police Car Chase Prison Escape Free 3D Game", 
-				                                      this.PostAction);
+				yield break;
 			}
 		}
+		Facebook.instance.postMessageWithLink("Hello again, I wanted to share with you this amazingly addictive game that I am playing right now. Check it out and let me know what do you think about it? I bet I can drive for longer than you can!!! I challenge you :)", 
+		                                      "https://itunes.apple.com/us/app/police-car-chase-prison-escape/id613853985?ls=1&mt=8", 
+		                                      "A Police Car Chase Prison Escape Free 3D Game", 
+		                                      this.PostAction);
 	}
 
 	private void PostAction(string s, object o){

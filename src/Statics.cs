@@ -3,6 +3,10 @@ using UnityEngine;
 using org.galderex.prison;
 
 #region -- Enumerators --
+public enum RoadType { Day, Night, Rain }
+public enum PlayerType { Lame, Swat, Lambo }
+public enum AndroidStore { Google, Amazon, Nook }
+namespace org.galderex.prison {}
 #endregion
 public class Statics{
 	#region -- Static Constants --
@@ -222,9 +226,15 @@ public class Statics{
 	public static RevMobBanner rmBanner = null;
 	
 	public static void CreateBanner(){
+		rmBanner = revmob.CreateBanner();
+		rmBanner.Show();
 	}
 	
 	public static void DestroyBanner(){
+		if(rmBanner != null){
+			rmBanner.Hide();
+			rmBanner = null;
+		}
 	}
 
 	private static GameObject ph=null;
