@@ -241,7 +241,7 @@ namespace UnityEngine
 			AudioController.Reset ();
 		}
 
-		/// <summary>Runs frames, each 1/targetFrameRate long, for that many seconds.</summary>
+		/// <summary>Runs frames, each 1/targetFrameRate long, for that many seconds (at least one frame).</summary>
 		public static void Run (float seconds)
 		{
 			int fps = Application.targetFrameRate > 0 ? Application.targetFrameRate : 30;
