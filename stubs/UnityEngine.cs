@@ -110,7 +110,10 @@ namespace UnityEngine
 		private Material shown;
 		public Material material {
 			get { return shown; }
-			set { shown = value; Console.WriteLine ("[material] " + gameObject.name + ": " + value.name); }
+			set {
+				Log.Change ("material", gameObject.name, shown == null ? null : shown.name, value.name);
+				shown = value;
+			}
 		}
 	}
 
