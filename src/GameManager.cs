@@ -487,6 +487,7 @@ public class GameManager : MonoBehaviour
 						}  
 						if (!Statics.FBReadOK) {
 								EtceteraAndroid.showAlert ("Facebook Error", "Brag request failed. Check your connection. " + Statics.FBLastAnswer, "OK");
+								yield break;
 						} else {
 								// Once read access is granted, the coroutine restarts itself so
 								// the write-permission check runs with fresh flags.

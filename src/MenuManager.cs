@@ -69,6 +69,7 @@ public class MenuManager : MonoBehaviour
 			}
 			if(!Statics.FBReadOK){
 				EtceteraAndroid.showAlert ("Facebook Error", "Post request failed. Check your connection. " + Statics.FBLastAnswer, "OK");
+				yield break;
 			}else{
 				StartCoroutine(_ConnectFB());
 				yield break;

@@ -24,7 +24,8 @@ public class ServiceTests : GameTest
 		Facebook.testRefusal = null;
 		Command ("FBBrag");
 		Assert.True (Printed ("[facebook] posted: Am I good or what? Just made " + Scenes.level.coinsDisplay.text + " points and 1 gems"));
-		Assert.True (Printed ("[alert] Facebook: Brag request posted! [OK]"));
+		Command ("FBBrag");
+		Assert.Equal (2, Count ("[alert] Facebook: Brag request posted! [OK]"));
 	}
 
 	[Fact]
