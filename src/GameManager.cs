@@ -259,7 +259,7 @@ public class GameManager : MonoBehaviour
 						GameCircleManager.onGameUploadSuccessEvent += onGameUploadSuccess;
 						GameCircleManager.onNewGameDataEvent += onNewGameData;
 						AmazonIAPManager.itemDataRequestFinishedEvent += HandleAmazonIAPManageritemDataRequestFinishedEvent;
-						AmazonIAPManager.itemDataRequestFailedEvent += HandleAmazonIAPManageritemDataRequestFiledEvent;
+						AmazonIAPManager.itemDataRequestFailedEvent += HandleAmazonIAPManageritemDataRequestFailedEvent;
 						AmazonIAPManager.purchaseSuccessfulEvent += HandleAmazonIAPManagerpurchaseSuccessfulEvent;
 						AmazonIAPManager.purchaseFailedEvent += HandleAmazonIAPManagerpurchaseFailedEvent;
 				} else {
@@ -285,7 +285,7 @@ public class GameManager : MonoBehaviour
 						GameCircleManager.onGameUploadSuccessEvent -= onGameUploadSuccess;
 						GameCircleManager.onNewGameDataEvent -= onNewGameData;
 						AmazonIAPManager.itemDataRequestFinishedEvent -= HandleAmazonIAPManageritemDataRequestFinishedEvent;
-						AmazonIAPManager.itemDataRequestFailedEvent -= HandleAmazonIAPManageritemDataRequestFiledEvent;
+						AmazonIAPManager.itemDataRequestFailedEvent -= HandleAmazonIAPManageritemDataRequestFailedEvent;
 						AmazonIAPManager.purchaseSuccessfulEvent -= HandleAmazonIAPManagerpurchaseSuccessfulEvent;
 						AmazonIAPManager.purchaseFailedEvent -= HandleAmazonIAPManagerpurchaseFailedEvent;
 				} else {
@@ -342,7 +342,7 @@ public class GameManager : MonoBehaviour
 				ApplyPurchase (obj.sku);
 		}
 
-		void HandleAmazonIAPManageritemDataRequestFiledEvent ()
+		void HandleAmazonIAPManageritemDataRequestFailedEvent ()
 		{
 		}
 

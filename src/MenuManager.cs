@@ -173,7 +173,7 @@ public class MenuManager : MonoBehaviour
 			GameCircleManager.onNewGameDataEvent += onNewGameData;					
 			
 			AmazonIAPManager.itemDataRequestFinishedEvent += HandleAmazonIAPManageritemDataRequestFinishedEvent;
-			AmazonIAPManager.itemDataRequestFailedEvent += HandleAmazonIAPManageritemDataRequestFiledEvent;
+			AmazonIAPManager.itemDataRequestFailedEvent += HandleAmazonIAPManageritemDataRequestFailedEvent;
 			AmazonIAPManager.purchaseSuccessfulEvent += HandleAmazonIAPManagerpurchaseSuccessfulEvent;
 			AmazonIAPManager.purchaseFailedEvent += HandleAmazonIAPManagerpurchaseFailedEvent;
 
@@ -210,7 +210,7 @@ public class MenuManager : MonoBehaviour
 		ApplyPurchase (obj.sku);
 	}
 	
-	void HandleAmazonIAPManageritemDataRequestFiledEvent ()
+	void HandleAmazonIAPManageritemDataRequestFailedEvent ()
 	{
 		
 	}
@@ -329,7 +329,7 @@ public class MenuManager : MonoBehaviour
 			GameCircleManager.onNewGameDataEvent -= onNewGameData;
 			
 			AmazonIAPManager.itemDataRequestFinishedEvent -= HandleAmazonIAPManageritemDataRequestFinishedEvent;
-			AmazonIAPManager.itemDataRequestFailedEvent -= HandleAmazonIAPManageritemDataRequestFiledEvent;
+			AmazonIAPManager.itemDataRequestFailedEvent -= HandleAmazonIAPManageritemDataRequestFailedEvent;
 			AmazonIAPManager.purchaseSuccessfulEvent -= HandleAmazonIAPManagerpurchaseSuccessfulEvent;
 			AmazonIAPManager.purchaseFailedEvent -= HandleAmazonIAPManagerpurchaseFailedEvent;
 			
