@@ -221,29 +221,29 @@ public class MenuManager : MonoBehaviour
 	}
 	
 	private void ApplyPurchase(string SKU) {
-		int i = Statics.GetGems ();
+		int gems = Statics.GetGems ();
 		switch (SKU) {
 		case "1000_gems":
 			{
-				Statics.SetGems (i + 1000);
+				Statics.SetGems (gems + 1000);
 				EtceteraAndroid.showAlert ("Success", "1,000 gems added to your stash!", "OK");
 			}
 			break;
 		case "5000_gems":
 			{
-				Statics.SetGems (i + 5000);
+				Statics.SetGems (gems + 5000);
 				EtceteraAndroid.showAlert ("Success", "5,000 gems added to your stash!", "OK");
 			}
 			break;
 		case "10000_gems":
 			{
-				Statics.SetGems (i + 10000);
+				Statics.SetGems (gems + 10000);
 				EtceteraAndroid.showAlert ("Success", "10,000 gems added to your stash!", "OK");
 			}
 			break;
 		case "50000_gems":
 			{
-				Statics.SetGems (i + 50000);
+				Statics.SetGems (gems + 50000);
 				EtceteraAndroid.showAlert ("Success", "50,000 gems added to your stash!", "OK");
 			}
 			break;
@@ -280,27 +280,27 @@ public class MenuManager : MonoBehaviour
 	void EtceteraAndroidManager_alertButtonClickedEvent (string obj)
 	{
 		if(obj.Equals("Get Night Road")){
-			int i = Statics.GetGems() - 10000;	
-			Statics.SetGems(i);
-			totalGems.text = i.ToString();
+			int gems = Statics.GetGems() - 10000;	
+			Statics.SetGems(gems);
+			totalGems.text = gems.ToString();
 			Statics.nowHasNight();
 			SetPrePlayChoices();
 		}else if(obj.Equals("Get Rainy Road")){
-			int i = Statics.GetGems() - 20000;	
-			Statics.SetGems(i);
-			totalGems.text = i.ToString();
+			int gems = Statics.GetGems() - 20000;	
+			Statics.SetGems(gems);
+			totalGems.text = gems.ToString();
 			Statics.nowHasRain();
 			SetPrePlayChoices();
 		}else if(obj.Equals("Get Swat Van")){
-			int i = Statics.GetGems() - 10000;	
-			Statics.SetGems(i);
-			totalGems.text = i.ToString();
+			int gems = Statics.GetGems() - 10000;	
+			Statics.SetGems(gems);
+			totalGems.text = gems.ToString();
 			Statics.nowHasSwat();
 			SetPrePlayChoices();
 		}else if(obj.Equals("Get Lambo")){
-			int i = Statics.GetGems() - 30000;	
-			Statics.SetGems(i);
-			totalGems.text = i.ToString();
+			int gems = Statics.GetGems() - 30000;	
+			Statics.SetGems(gems);
+			totalGems.text = gems.ToString();
 			Statics.nowHasLambo();
 			SetPrePlayChoices();
 		}
