@@ -472,16 +472,14 @@ public class GameManager : MonoBehaviour
 		/// <summary>
 		/// Runs over several frames: waits for read permission, then for write permission, then
 		/// posts. FBWaitForAnswer is expected to be cleared by the Facebook callbacks in Statics;
-		/// the loops have no exit of their own, and timeOut is never advanced.
+		/// the loops have no exit of their own.
 		/// </summary>
 		private IEnumerator _FBBrag ()
 		{
-				float timeOut = 0f;
 				if (!Statics.FBReadOK) {
 						// Can't post because we don't have access to read user's data yet, ask for permission
 						Statics.FBWaitForAnswer = true;
 						Facebook.instance.loginWithReadPermissions (Statics.FBReadPerms);
-						timeOut = 0f;
 						while (Statics.FBWaitForAnswer) {
 								yield return new WaitForEndOfFrame ();
 						}  
@@ -498,7 +496,6 @@ public class GameManager : MonoBehaviour
 				if (!Statics.FBWriteOK) {
 						Statics.FBWaitForAnswer = true;
 						Facebook.instance.reauthorizeWithPublishPermissions (Statics.FBWritePerms);
-						timeOut = 0f;
 						while (Statics.FBWaitForAnswer) {
 								yield return new WaitForEndOfFrame ();
 						}  

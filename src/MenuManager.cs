@@ -59,11 +59,9 @@ public class MenuManager : MonoBehaviour
 	}
 
 	private IEnumerator _ConnectFB() {
-		float timeOut = 0f;
 		if(!Statics.FBReadOK){
 			Statics.FBWaitForAnswer = true;
 			Facebook.instance.loginWithReadPermissions(Statics.FBReadPerms);
-			timeOut = 0f;
 			while (Statics.FBWaitForAnswer) {
 				yield return new WaitForEndOfFrame ();
 			}
@@ -78,7 +76,6 @@ public class MenuManager : MonoBehaviour
 		if(!Statics.FBWriteOK){
 			Statics.FBWaitForAnswer = true;
 			Facebook.instance.reauthorizeWithPublishPermissions(Statics.FBWritePerms);
-			timeOut = 0f;
 			while (Statics.FBWaitForAnswer) {
 				yield return new WaitForEndOfFrame ();
 			}
