@@ -179,14 +179,12 @@ public class Statics{
 	
 	//preferences: settings
 	public static void GetMusicVolume(){
-		float vol = 0;
-		vol = PlayerPrefs.GetFloat ("mvol",80);
+		float vol = PlayerPrefs.GetFloat ("mvol",80);
 		AudioController.SetCategoryVolume ("Music", vol);
 	}
 	
 	public static void GetFXVolume(){
-		float fx = 0;
-		fx = PlayerPrefs.GetFloat ("mfx",100);
+		float fx = PlayerPrefs.GetFloat ("mfx",100);
 		AudioController.SetCategoryVolume("SFX",fx);
 	}
 	
