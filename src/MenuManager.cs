@@ -648,7 +648,6 @@ public class MenuManager : MonoBehaviour
 	
 	void EmailMe() {
 		EtceteraAndroid.showEmailComposer (string.Empty, "Check out this cool game!", "Hello again, I wanted to share with you this amazingly addictive game that I am playing right now. Check it out here for iPhone/iPad/iPod https://itunes.apple.com/us/app/police-car-chase-prison-escape/id613853985?ls=1&mt=8 or here for Android https://play.google.com/store/apps/details?id=com.policecarchase.prisonescapefree and let me know what do you think about it? I bet I can drive for longer than you can!!! I challenge you :))", false);
-		return;
 	}
 
 	private void PlayNow(){
