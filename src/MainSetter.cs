@@ -42,8 +42,8 @@ public class MainSetter : MonoBehaviour
 				// cache the more apps page
 				ChartBoostAndroid.cacheMoreApps ();
 				ChartBoostAndroid.cacheInterstitial (null);
-				// -1 keeps the screen from dimming during play.
-				Screen.sleepTimeout = -1;
+				// Keeps the screen from dimming during play.
+				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 				Statics.GetMusicVolume ();
 				Statics.GetFXVolume ();
 				if (Statics.hasAds) {

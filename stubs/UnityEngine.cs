@@ -185,6 +185,11 @@ namespace UnityEngine
 		public static int sleepTimeout;
 	}
 
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+	}
+
 	/// <summary>Kept in a plain file in the working folder, read at the first use after a start.</summary>
 	public static class PlayerPrefs
 	{
